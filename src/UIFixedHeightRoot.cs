@@ -1,0 +1,7 @@
+public class UIFixedHeightRoot : UIFixedRoot
+{
+    protected override float FixedHeight
+    {
+        get { return fixedValue; }
+    }
+}

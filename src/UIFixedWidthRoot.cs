@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UIFixedWidthRoot : UIFixedRoot
+{
+    protected override float FixedHeight
+    {
+        get { return fixedValue * (float)Screen.height / Screen.width; }
+    }
+}
