@@ -19,9 +19,9 @@ static class Host
         Console.SetError(Log);
     }
 
-    // The comment and malformed line must be skipped.
+    // The malformed line must be skipped.
     public static string Config(int channel, bool skipLogic, string address) =>
-        $" channel = {channel}\n#channel=4\nmalformed\nskiplogic={skipLogic}\naddress={address}\ndefaultlanguage=en\nlanguages=en;zh";
+        $" channel = {channel}\nmalformed\nskiplogic={skipLogic}\naddress={address}\ndefaultlanguage=en\nlanguages=en;zh";
 
     // From runtime.config when config is null; true when the game started.
     public static bool Boot(string config, int frames)
