@@ -15,10 +15,10 @@ public class Logo : MonoBehaviour
         m_Sprite.alpha = 0.0F;
     }
 
-    public void Initialize(GameObject obj, string str)
+    public void Initialize(GameObject eventReceiver, string functionName)
     {
-        m_Event = obj;
-        m_Function = str;
+        m_Event = eventReceiver;
+        m_Function = functionName;
     }
 
     IEnumerator Start()

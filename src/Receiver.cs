@@ -19,10 +19,10 @@ public abstract class Receiver : MonoBehaviour
         Update_impl();
     }
 
-    public void SetEvent(GameObject obj, string str)
+    public void SetEvent(GameObject eventReceiver, string functionName)
     {
-        m_Event = obj;
-        m_Function = str;
+        m_Event = eventReceiver;
+        m_Function = functionName;
     }
 
     protected float SliderValue
