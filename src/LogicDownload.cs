@@ -11,13 +11,13 @@ public class LogicDownload : Receiver
 
     private void Start()
     {
-        Plugin.CallFunction("OnEvent", new object[] { "DownloadLogicBegin" });
+        Plugin.CallFunction("OnEvent", "DownloadLogicBegin");
         Execute();
     }
 
     protected override void OnComplete()
     {
-        Plugin.CallFunction("OnEvent", new object[] { "DownloadLogicEnd" });
+        Plugin.CallFunction("OnEvent", "DownloadLogicEnd");
     }
 
     protected override void Update_impl()
