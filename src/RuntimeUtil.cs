@@ -75,7 +75,7 @@ public static class RuntimeUtil
 		if (obj == null) return null;
 
 		// 适配分辨率
-		if (((float)Screen.height / Screen.width) < ((float)2 / 3))
+		if (((float)Screen.height / Screen.width) < (2f / 3))
 		{
 			UIFixedHeightRoot root = obj.GetComponent<UIFixedHeightRoot>();
 
